@@ -1,0 +1,20 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class VodBtnAni : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        PlayScaleAni();
+	}
+    //播放缩放动画
+    private void PlayScaleAni()
+    {
+        DG.Tweening.Core.TweenerCore<Vector3, Vector3, DG.Tweening.Plugins.Options.VectorOptions> tween = transform.DOScale(Vector3.one * 0.55f, 1);
+        tween.SetLoops(-1);
+    }
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
