@@ -1,0 +1,83 @@
+// Stand-in for DOTween: a small working replacement for the scale tween that VodBtnAni starts.
+// Time passes only through DOTween.ManualUpdate.
+using System.Collections.Generic;
+using DG.Tweening.Core;
+using DG.Tweening.Plugins.Options;
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public abstract class Tween
+    {
+        internal int loops = 1;
+
+        internal abstract void Update(float deltaTime);
+    }
+
+    public static class DOTween
+    {
+        internal static readonly List<Tween> tweens = new List<Tween>();
+
+        public static void ManualUpdate(float deltaTime, float unscaledDeltaTime)
+        {
+            foreach (Tween tween in tweens.ToArray())
+            {
+                tween.Update(deltaTime);
+            }
+        }
+    }
+
+    public static class ShortcutExtensions
+    {
+        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, Vector3 endValue, float duration)
+        {
+            var tween = new TweenerCore<Vector3, Vector3, VectorOptions> { target = target, startValue = target.localScale, endValue = endValue, duration = duration };
+            DOTween.tweens.Add(tween);
+            return tween;
+        }
+    }
+
+    public static class TweenSettingsExtensions
+    {
+        /// <summary>
+        /// Each loop restarts from the start value; -1 loops for ever.
+        /// </summary>
+        public static T SetLoops<T>(this T tween, int loops) where T : Tween
+        {
+            tween.loops = loops;
+            return tween;
+        }
+    }
+}
+
+namespace DG.Tweening.Core
+{
+    public class TweenerCore<T1, T2, TPlugOptions> : Tween
+    {
+        internal Transform target;
+        internal Vector3 startValue, endValue;
+        internal float duration, elapsed;
+
+        internal override void Update(float deltaTime)
+        {
+            elapsed += deltaTime;
+            if (elapsed >= duration && loops != -1 && --loops <= 0)
+            {
+                elapsed = duration;
+                DOTween.tweens.Remove(this);
+            }
+            else
+            {
+                elapsed %= duration;
+            }
+            target.localScale = Vector3.Lerp(startValue, endValue, elapsed / duration);
+        }
+    }
+}
+
+namespace DG.Tweening.Plugins.Options
+{
+    public struct VectorOptions
+    {
+    }
+}
