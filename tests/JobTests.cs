@@ -177,6 +177,7 @@ public class JobTests
         // Selecting makes it the player's skin, the one that comes up when the shop opens again.
         Click(ui.ShopPanel.buyShopBtn);
         Click(ui.ShopPanel.backBtn);
+        Assert.False(shop.skins[1].activeSelf);
         Click(ui.StartPanel.shopBtn);
         Assert.True(shop.skins[1].activeSelf);
         Assert.Equal("选择", BuyLabel);
