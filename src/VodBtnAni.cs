@@ -10,8 +10,7 @@ public class VodBtnAni : MonoBehaviour {
     //播放缩放动画
     private void PlayScaleAni()
     {
-        DG.Tweening.Core.TweenerCore<Vector3, Vector3, DG.Tweening.Plugins.Options.VectorOptions> tween = transform.DOScale(Vector3.one * 0.55f, 1);
-        tween.SetLoops(-1);
+        transform.DOScale(Vector3.one * 0.55f, 1).SetLoops(-1);
     }
 	// Update is called once per frame
 	void Update () {

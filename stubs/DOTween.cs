@@ -1,8 +1,6 @@
 // Stand-in for DOTween: a small working replacement for the scale tween that VodBtnAni starts.
 // Time passes only through DOTween.ManualUpdate.
 using System.Collections.Generic;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -14,45 +12,7 @@ namespace DG.Tweening
         internal abstract void Update(float deltaTime);
     }
 
-    public static class DOTween
-    {
-        internal static readonly List<Tween> tweens = new List<Tween>();
-
-        public static void ManualUpdate(float deltaTime, float unscaledDeltaTime)
-        {
-            foreach (Tween tween in tweens.ToArray())
-            {
-                tween.Update(deltaTime);
-            }
-        }
-    }
-
-    public static class ShortcutExtensions
-    {
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, Vector3 endValue, float duration)
-        {
-            var tween = new TweenerCore<Vector3, Vector3, VectorOptions> { target = target, startValue = target.localScale, endValue = endValue, duration = duration };
-            DOTween.tweens.Add(tween);
-            return tween;
-        }
-    }
-
-    public static class TweenSettingsExtensions
-    {
-        /// <summary>
-        /// Each loop restarts from the start value; -1 loops for ever.
-        /// </summary>
-        public static T SetLoops<T>(this T tween, int loops) where T : Tween
-        {
-            tween.loops = loops;
-            return tween;
-        }
-    }
-}
-
-namespace DG.Tweening.Core
-{
-    public class TweenerCore<T1, T2, TPlugOptions> : Tween
+    public class Tweener : Tween
     {
         internal Transform target;
         internal Vector3 startValue, endValue;
@@ -73,11 +33,39 @@ namespace DG.Tweening.Core
             target.localScale = Vector3.Lerp(startValue, endValue, elapsed / duration);
         }
     }
-}
 
-namespace DG.Tweening.Plugins.Options
-{
-    public struct VectorOptions
+    public static class DOTween
     {
+        internal static readonly List<Tween> tweens = new List<Tween>();
+
+        public static void ManualUpdate(float deltaTime, float unscaledDeltaTime)
+        {
+            foreach (Tween tween in tweens.ToArray())
+            {
+                tween.Update(deltaTime);
+            }
+        }
+    }
+
+    public static class ShortcutExtensions
+    {
+        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+        {
+            var tween = new Tweener { target = target, startValue = target.localScale, endValue = endValue, duration = duration };
+            DOTween.tweens.Add(tween);
+            return tween;
+        }
+    }
+
+    public static class TweenSettingsExtensions
+    {
+        /// <summary>
+        /// Each loop restarts from the start value; -1 loops for ever.
+        /// </summary>
+        public static T SetLoops<T>(this T tween, int loops) where T : Tween
+        {
+            tween.loops = loops;
+            return tween;
+        }
     }
 }
