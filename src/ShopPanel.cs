@@ -84,7 +84,7 @@ public class ShopPanel : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    public void PlayNoMoneyPrompetAni()
+    public void PlayNoMoneyPromptAni()
     {
         if (Animator != null)
         {

@@ -108,7 +108,7 @@ public class UIManager : MonoBehaviour
     {
         if (ShopPanel != null)
         {
-            ShopPanel.PlayNoMoneyPrompetAni();
+            ShopPanel.PlayNoMoneyPromptAni();
         }
     }
     //显示游戏结束面板
