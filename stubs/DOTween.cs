@@ -5,20 +5,14 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public abstract class Tween
+    public class Tween
     {
         internal int loops = 1;
-
-        internal abstract void Update(float deltaTime);
-    }
-
-    public class Tweener : Tween
-    {
         internal Transform target;
         internal Vector3 startValue, endValue;
         internal float duration, elapsed;
 
-        internal override void Update(float deltaTime)
+        internal void Update(float deltaTime)
         {
             elapsed += deltaTime;
             if (elapsed >= duration && loops != -1 && --loops <= 0)
@@ -49,9 +43,9 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+        public static Tween DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            var tween = new Tweener { target = target, startValue = target.localScale, endValue = endValue, duration = duration };
+            var tween = new Tween { target = target, startValue = target.localScale, endValue = endValue, duration = duration };
             DOTween.tweens.Add(tween);
             return tween;
         }
@@ -62,7 +56,7 @@ namespace DG.Tweening
         /// <summary>
         /// Each loop restarts from the start value; -1 loops for ever.
         /// </summary>
-        public static T SetLoops<T>(this T tween, int loops) where T : Tween
+        public static Tween SetLoops(this Tween tween, int loops)
         {
             tween.loops = loops;
             return tween;
